@@ -102,8 +102,9 @@ static class Program
         string line;
         while (!quit && (line = Console.ReadLine()) != null)
         {
-            if (line.Trim() != "")
-                Console.WriteLine(scene.Run(line.Trim()));
+            line = line.Trim();
+            if (line != "")
+                Console.WriteLine(scene.Run(line));
         }
     }
 }
