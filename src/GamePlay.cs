@@ -135,10 +135,14 @@ public class GamePlay : MonoBehaviour {
 		case "btnbackLevelSelection":
 			mainMenu.SetActive(true);
 			missionPannel.SetActive(false);
+			ismainpannel = true;
+			islevelpannel = false;
 			break;
 		case "btnbackUpload":
 			sendEvedancePannel.SetActive(false);
 			missionPannel.SetActive(true);
+			islevelpannel = true;
+			isuploadPannel = false;
 			break;
 
 		case "btnFacebook":

@@ -22,7 +22,7 @@ using UnityEngine.UI;
 
     bool ShowlLabel = true;
 
-    Rect rectTime = new Rect(Screen.width / 2, 70, 150, 100);
+    Rect rectTime;
 
     bool isTimeStartToWork;
 
@@ -31,6 +31,8 @@ using UnityEngine.UI;
 
     void Start()
     {
+        // Unity refuses Screen.width in a field initializer, so the rect is set here.
+        rectTime = new Rect(Screen.width / 2, 70, 150, 100);
         // A flag of 1 means a countdown is running, so the main menu stays hidden until it ends.
         int userState = PlayerPrefs.GetInt("isTimeStartToUnlock", 0);
         if (userState == 1)

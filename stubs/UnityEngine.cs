@@ -153,20 +153,27 @@ namespace UnityEngine
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
     }
 
-    /// <summary>Loads a file:// url at once; a missing file or one that is no image gives a null texture.</summary>
-    public class WWW
+    /// <summary>Loads a file:// url at once. As in Unity, a file that can't be read sets error, and the
+    /// texture is never null: what can't be read or is no image gives a blank 8x8 placeholder.</summary>
+    public class WWW : IDisposable
     {
-        public readonly Texture2D texture;
+        public readonly Texture2D texture = new Texture2D(8, 8);
+        public readonly string error;
 
         public WWW(string url)
         {
+            byte[] bytes;
+            try { bytes = File.ReadAllBytes(new Uri(url).LocalPath); }
+            catch (Exception e) { error = e.Message; return; }
             try
             {
-                var image = ImageResult.FromMemory(File.ReadAllBytes(new Uri(url).LocalPath));
+                var image = ImageResult.FromMemory(bytes);
                 texture = new Texture2D(image.Width, image.Height);
             }
             catch (Exception) { }
         }
+
+        public void Dispose() { }
     }
 
     /// <summary>Stand-in for the Android device: prints the call it would make; no gallery opens here.</summary>

@@ -144,7 +144,7 @@ public class GameTests
     {
         var screen = new Scene().Run("pick /no/such/photo.png");
         Assert.Contains("Error: Failed to load texture url:file:///no/such/photo.png", log.ToString());
-        Assert.EndsWith("photo none", screen);
+        Assert.EndsWith("photo 8x8", screen);
         Assert.True(Shows(screen, "confirmPannel") && !Shows(screen, "pickerButton"));
     }
 }

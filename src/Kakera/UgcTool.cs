@@ -49,10 +49,11 @@ namespace Kakera{
         var texture = www.texture;
 
         // A failed load is only logged; the texture is still assigned and the panels still switch.
-        if (texture == null)
+        if (!string.IsNullOrEmpty(www.error))
         {
             Debug.LogError("Failed to load texture url:" + url);
         }
+        www.Dispose();
 
         output.texture = texture;
       
