@@ -50,8 +50,7 @@ using UnityEngine.UI;
         {
             // "nextLevelTime" must hold the ToBinary number written by countDownTimerForNextLevel.
             // A non-numeric string makes Convert.ToInt64 throw.
-            long temp = Convert.ToInt64(PlayerPrefs.GetString("nextLevelTime"));
-            DateTime oldDate = DateTime.FromBinary(temp);
+            DateTime oldDate = DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("nextLevelTime")));
             // Measured against the current clock, so time spent with the app closed is already
             // subtracted. A passed deadline gives a negative value, which Update treats as
             // finished.
@@ -91,8 +90,7 @@ using UnityEngine.UI;
             print(targetTime + "time");
 
             // Hours are not wrapped: 86400 s shows 24:00:00 and 3725 s shows 01:02:05.
-            string minutes = string.Format("{0:00}:{1:00}:{2:00}", ((int)targetTime / 3600), (int)((targetTime % 3600) / 60), (int)((targetTime % 3600) % 60));
-            timeText.text = minutes + "";
+            timeText.text = string.Format("{0:00}:{1:00}:{2:00}", ((int)targetTime / 3600), (int)((targetTime % 3600) / 60), (int)((targetTime % 3600) % 60));
         } }
         if (targetTime <= 0.0f)
         {
@@ -128,8 +126,7 @@ using UnityEngine.UI;
         PlayerPrefs.SetInt("isTimeStartToUnlock", 1);
         //retrieving the date from prefs and calculating remaining time
 
-        long temp = Convert.ToInt64(PlayerPrefs.GetString("nextLevelTime"));
-        targetTimeToUnlock = DateTime.FromBinary(temp);
+        targetTimeToUnlock = DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("nextLevelTime")));
         difference = targetTimeToUnlock.Subtract(currentDate);
 
         print("Difference: " + difference);
